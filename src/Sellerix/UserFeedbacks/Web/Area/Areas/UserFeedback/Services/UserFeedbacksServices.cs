@@ -1,0 +1,26 @@
+using Sellerix.UserFeedbacks.DAL.Models;
+using Sellerix.UserFeedbacks.DAL.Repository;
+
+namespace Sellerix.UserFeedbacks.Web.Area.Areas.UserFeedback.Services;
+
+/// <summary>
+/// Registered as a singleton, so it keeps one repository instance for the app's lifetime.
+/// </summary>
+public class UserFeedbacksServices
+{
+    private readonly IUserFeedbackRepository _userFeedbackRepository;
+
+    public UserFeedbacksServices(IUserFeedbackRepository userFeedbackRepository)
+    {
+        _userFeedbackRepository = userFeedbackRepository;
+    }
+
+    /// <summary>
+    /// Counts feedback entries whose status is New.
+    /// </summary>
+    public async Task<int> GetNewUserFeedbacks(CancellationToken cancellationToken)
+    {
+        // The repository takes the status as a byte, not the enum.
+        return await _userFeedbackRepository.GetUserFeedbacksByStatus((byte)FeedbackStatus.New, cancellationToken);
+    }
+}
