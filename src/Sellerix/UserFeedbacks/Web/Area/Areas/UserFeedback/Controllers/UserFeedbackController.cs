@@ -49,10 +49,10 @@ public class UserFeedbackController : BaseUserFeedbackController
                 sync => sync.UserId,
                 (feedback, sync) => new
                 {
-                    feedback.Id, 
+                    feedback.UserId, 
                     feedback.UserName, 
                     sync.IsSync,
-                }).FirstOrDefault(x => x.Id == id);
+                }).FirstOrDefault(x => x.UserId == id);
 
         if (sync == null)
             return RedirectToAction(nameof(History), nameof(UserFeedback));

@@ -4,7 +4,7 @@ using Sellerix.UserFeedbacks.DAL.Repository;
 namespace Sellerix.UserFeedbacks.Web.Area.Areas.UserFeedback.Services;
 
 /// <summary>
-/// Registered as a singleton, so it keeps one repository instance for the app's lifetime.
+/// Registered per scope, so it uses the scope's repository.
 /// </summary>
 public class UserFeedbacksServices
 {

@@ -27,7 +27,8 @@ public class UserFeedbackAreaConfigureServices : IAreaConfigureServices
         // Add a database handler (and an implementation of the repository pattern) to the DI container
         services.AddUserFeedbacksDal(configuration);
 
-        // Add singleton area services 
-        services.AddSingleton<UserFeedbacksServices>();
+        // Add area services, one a request like the repository they use
+        services.AddScoped<UserFeedbacksServices>();
+        services.AddScoped<UserFeedbacksEmailServices>();
     }
 }

@@ -1,0 +1,8 @@
+using Sellerix.UserFeedbacks.DAL.Models;
+
+namespace Sellerix.UserFeedbacks.DAL.Repository;
+
+public interface IUserIsSyncRepository
+{
+    IQueryable<UserIsSync> Query();
+}

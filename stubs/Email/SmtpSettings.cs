@@ -1,0 +1,16 @@
+// Stand-in for the maker's shared library Sellerix.Email: an SMTP server and its mailbox.
+namespace Sellerix.Email.Services;
+
+public class SmtpSettings
+{
+    public string EmailAddress { get; set; }
+
+    public string EmailHost { get; set; }
+
+    /// <summary>Empty where the server takes mail without signing in.</summary>
+    public string EmailUserName { get; set; }
+
+    public int EmailPort { get; set; }
+
+    public string EmailPassword { get; set; }
+}
