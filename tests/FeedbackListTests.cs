@@ -70,6 +70,7 @@ public class FeedbackListTests(ExampleHost host)
         Assert.Contains($"\"/UserFeedback/UserFeedback/List/{Ann}\"", await page.Content.ReadAsStringAsync());
 
         Assert.Equal([newer.Id, older.Id], Ids(await Json(client, $"/UserFeedback/UserFeedback/List/{Ann}?rows=30")));
+        Assert.Equal([older.Id], Ids(await Json(client, $"/UserFeedback/UserFeedback/List/{Ann}?rows=1&page=2")));
 
         // Bob has feedback but no sync record; the third user has none at all.
         foreach (var user in new[] { Bob, 1_000_009 })

@@ -74,7 +74,7 @@ public class UserFeedbackController : BaseUserFeedbackController
     {
         var paginator = _userFeedbackRepository.Query(userId: id)
             .OrderByDescending(x => x.Id)
-            .Paginate(CountOfRow, grid.Page,
+            .Paginate(grid.RowsPerPage, grid.Page,
                 log => new UserFeedbackMiddleModel(log, true));
 
         return Json(new JsonJqGrid<UserFeedbackMiddleModel>(grid.RowsPerPage,
