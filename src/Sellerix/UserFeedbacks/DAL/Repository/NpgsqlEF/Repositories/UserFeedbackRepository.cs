@@ -21,14 +21,12 @@ public class UserFeedbackRepository : RepositoryBase<UserFeedback>, IUserFeedbac
 
     public Task<UserFeedback> FindAsync(long id, bool asNoTracking, CancellationToken cancellationToken)
     {
-        return asNoTracking
-            ? Set.AsNoTracking().FirstOrDefaultAsync(x => x.Id == id, cancellationToken)
-            : Set.FirstOrDefaultAsync(x => x.Id == id, cancellationToken);
+        return (asNoTracking ? Set.AsNoTracking() : Set).FirstOrDefaultAsync(x => x.Id == id, cancellationToken);
     }
 
     public async Task RemoveAsync(long id, CancellationToken cancellationToken)
     {
-        var feedback = await Set.FindAsync([id], cancellationToken);
+        var feedback = await FindAsync(id, false, cancellationToken);
         if (feedback != null)
             Set.Remove(feedback);
     }
