@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Sellerix.UserFeedbacks.DAL.Models;
 using Sellerix.UserFeedbacks.Web.Area.Areas.UserFeedback.Models;
 using Xunit;
@@ -69,10 +70,19 @@ public class DetailsTests(ExampleHost host)
     {
         var feedback = await SeedOne();
 
-        var response = await host.Client().GetAsync($"/UserFeedback/UserFeedback/Delete/{feedback.Id}?Page=1");
+        var client = host.Client();
+        var url = $"/UserFeedback/UserFeedback/Delete/{feedback.Id}?Page=1";
+        var history = await client.GetStringAsync("/UserFeedback/UserFeedback/History");
+        var token = Regex.Match(history, "__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)").Groups[1].Value;
+
+        Assert.Equal(HttpStatusCode.MethodNotAllowed, (await client.GetAsync(url)).StatusCode);
+        Assert.NotNull(await host.Find(feedback.Id));
+        var response = await client.PostAsync(url, new FormUrlEncodedContent([new("__RequestVerificationToken", token)]));
 
         Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
         Assert.Null(await host.Find(feedback.Id));
+        var details = await client.GetAsync($"/UserFeedback/UserFeedback/Details/{feedback.Id}");
+        Assert.Equal("/UserFeedback/UserFeedback/History", details.Headers.Location?.OriginalString);
     }
 
     [Fact]

@@ -32,7 +32,6 @@ public class ExampleHost : WebApplicationFactory<Program>
 
     public HttpClient Client() => CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
 
-    /// <summary>Empties both tables, then stores the rows given.</summary>
     public async Task Seed(UserFeedback[] feedbacks, params UserIsSync[] syncs)
     {
         using var scope = Services.CreateScope();

@@ -7,7 +7,6 @@ namespace Sellerix.BaseCommon.Web.Area.Areas.BaseCommon.Models;
 
 public abstract class PaginatedManageModel
 {
-    /// <summary>The grid page the row was listed on.</summary>
     public int? Page { get; set; }
 
     protected virtual string DetailsHref => null;
@@ -15,11 +14,12 @@ public abstract class PaginatedManageModel
     protected virtual string DeleteHref => null;
 
     /// <summary>
-    /// The grid column with the row's Details and Delete links, each only where the model has its href.
+    /// The grid column with the row's Details and Delete links (the grid posts Delete), each only where the
+    /// model has its href.
     /// </summary>
     [GridData]
     public HtmlString Manage => new(string.Join(" ",
         new[] { (DetailsHref, "Details"), (DeleteHref, "Delete") }
             .Where(link => link.Item1 != null)
-            .Select(link => $"<a href=\"{WebUtility.HtmlEncode(link.Item1)}\">{link.Item2}</a>")));
+            .Select(link => $"<a href=\"{WebUtility.HtmlEncode(link.Item1)}\"{(link.Item2 == "Delete" ? " data-post" : "")}>{link.Item2}</a>")));
 }

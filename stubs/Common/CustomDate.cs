@@ -3,6 +3,5 @@ namespace Sellerix.Common;
 
 public static class CustomDate
 {
-    /// <summary>The UTC time of a Unix time in seconds.</summary>
     public static DateTime DateTimeFromSeconds(long seconds) => DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
 }

@@ -7,7 +7,6 @@ public class SmtpSettings
 
     public string EmailHost { get; set; }
 
-    /// <summary>Empty where the server takes mail without signing in.</summary>
     public string EmailUserName { get; set; }
 
     public int EmailPort { get; set; }

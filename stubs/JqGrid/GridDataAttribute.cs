@@ -14,6 +14,6 @@ public class GridDataAttribute : Attribute
     /// <summary>The cell links to this URL with its value as the last path segment.</summary>
     public string Link { get; set; }
 
-    /// <summary>The entity's property that the column sorts and searches on, where not its own name.</summary>
+    /// <summary>The entity's property that the column sorts and searches on.</summary>
     public string DbColumnName { get; set; }
 }

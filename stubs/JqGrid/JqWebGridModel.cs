@@ -12,7 +12,6 @@ public class JqWebGridModel
 {
     public string GridId { get; }
 
-    /// <summary>The action that answers the grid with a page of rows (JsonJqGrid).</summary>
     public string DataUrl { get; }
 
     public int Page { get; }
@@ -39,8 +38,6 @@ public class JqWebGridModel
 public class JqWebGridModel<T> : JqWebGridModel
 {
     /// <param name="recordCount">Not drawn: the grid reads the record count from each page of rows.</param>
-    /// <param name="caption">Not drawn: the grids here have none.</param>
-    /// <param name="multiSelect">Not drawn: the grids here select no rows.</param>
     public JqWebGridModel(string gridId, string dataUrl, int? page, int recordCount, ushort rowsPerPage,
         string caption, bool multiSelect,
         bool showId, bool showUserName, bool showIsSyncClientLog, bool showStatus, bool showEmail,

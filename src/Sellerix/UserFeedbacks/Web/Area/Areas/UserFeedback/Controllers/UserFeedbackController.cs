@@ -112,7 +112,11 @@ public class UserFeedbackController : BaseUserFeedbackController
     [HttpGet]
     public async Task<ActionResult> Details(long id, int? page, CancellationToken cancellationToken, bool isBackToUser = false)
     {
-        var model = new UserClientLogModel(await _userFeedbackRepository.FindAsync(id, false, cancellationToken));
+        var feedback = await _userFeedbackRepository.FindAsync(id, false, cancellationToken);
+        if (feedback == null)
+            return RedirectToAction(nameof(History));
+
+        var model = new UserClientLogModel(feedback);
 
         ViewBag.IsBackToUser = isBackToUser;
         ViewBag.Page = page;
@@ -138,6 +142,7 @@ public class UserFeedbackController : BaseUserFeedbackController
         return RedirectToAction(nameof(History), new { id, page });
     }
 
+    [HttpPost, ValidateAntiForgeryToken]
     public async Task<ActionResult> Delete(long id, int? page, CancellationToken cancellationToken)
     {
         await _userFeedbackRepository.RemoveAsync(id, cancellationToken);
