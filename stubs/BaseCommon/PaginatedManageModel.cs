@@ -19,7 +19,7 @@ public abstract class PaginatedManageModel
     /// </summary>
     [GridData]
     public HtmlString Manage => new(string.Join(" ",
-        new[] { (DetailsHref, "Details"), (DeleteHref, "Delete") }
+        new[] { (DetailsHref, "Details", ""), (DeleteHref, "Delete", " data-post") }
             .Where(link => link.Item1 != null)
-            .Select(link => $"<a href=\"{WebUtility.HtmlEncode(link.Item1)}\"{(link.Item2 == "Delete" ? " data-post" : "")}>{link.Item2}</a>")));
+            .Select(link => $"<a href=\"{WebUtility.HtmlEncode(link.Item1)}\"{link.Item3}>{link.Item2}</a>")));
 }
