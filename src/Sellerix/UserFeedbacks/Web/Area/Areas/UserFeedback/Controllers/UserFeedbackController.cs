@@ -25,8 +25,6 @@ public class UserFeedbackController : BaseUserFeedbackController
     private readonly IUserFeedbackRepository _userFeedbackRepository;
     private readonly IUserIsSyncRepository _userIsSyncRepository;
     private readonly IUserFeedbackUnitOfWork _userFeedbackUnitOfWork;
-    private const int CountOfRow = 25;
-    
     private const ushort HistoryRowsPerPage = 30;
     
     public UserFeedbackController(UserManager<ApplicationUser> userManager,
@@ -42,7 +40,7 @@ public class UserFeedbackController : BaseUserFeedbackController
     [HttpGet]
     public ActionResult Index(long id, int? page)
     {
-        var sync = _userFeedbackRepository.Query()
+        var user = _userFeedbackRepository.Query()
             .Join(
                 _userIsSyncRepository.Query(),
                 feedback => feedback.UserId,
@@ -54,7 +52,7 @@ public class UserFeedbackController : BaseUserFeedbackController
                     sync.IsSync,
                 }).FirstOrDefault(x => x.UserId == id);
 
-        if (sync == null)
+        if (user == null)
             return RedirectToAction(nameof(History), nameof(UserFeedback));
 
         var model = new JqWebGridModel<UserFeedbackMiddleModel>(
@@ -75,7 +73,7 @@ public class UserFeedbackController : BaseUserFeedbackController
         var paginator = _userFeedbackRepository.Query(userId: id)
             .OrderByDescending(x => x.Id)
             .Paginate(grid.RowsPerPage, grid.Page,
-                log => new UserFeedbackMiddleModel(log, true));
+                feedback => new UserFeedbackMiddleModel(feedback, true));
 
         return Json(new JsonJqGrid<UserFeedbackMiddleModel>(grid.RowsPerPage,
             paginator.Page, paginator.TotalCount, paginator.List));
@@ -103,8 +101,8 @@ public class UserFeedbackController : BaseUserFeedbackController
     {
         var paginator = _userFeedbackRepository.Query()
             .GridQuery(grid, "id", ListSortDirection.Descending)
-            .Paginate((int)grid.RowsPerPage, grid.Page,
-                log => new UserFeedbackJqModel(log, grid.Page));
+            .Paginate(grid.RowsPerPage, grid.Page,
+                feedback => new UserFeedbackJqModel(feedback, grid.Page));
                 
         return this.JqGridJsonResult(paginator);
     }
