@@ -6,8 +6,6 @@ using Sellerix.UserFeedbacks.DAL.Repository.NpgsqlEF.DBHelpers;
 
 namespace Sellerix.UserFeedbacks.Web.Area.Areas.UserFeedback.Startup;
 
-#nullable disable
-
 /// <summary>
 /// Configures the Sellerix.UserFeedbacks area
 /// </summary>
@@ -37,7 +35,7 @@ public class UserFeedbackAreaConfigure : IAreaConfigure
             endpointRouteBuilder.MapAreaControllerRoute(
                 "UserFeedback_default",
                 "UserFeedback",
-                "UserFeedback/" + "{controller}/{action=Index}/{id?}");
+                "UserFeedback/{controller}/{action=Index}/{id?}");
         });
     }
 
