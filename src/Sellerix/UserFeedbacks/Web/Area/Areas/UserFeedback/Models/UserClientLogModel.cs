@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -6,8 +7,6 @@ using Sellerix.LoggingExtension;
 using Sellerix.UserFeedbacks.DAL.Models;
 
 namespace Sellerix.UserFeedbacks.Web.Area.Areas.UserFeedback.Models;
-
-using System;
 
 public class UserClientLogModel : UserFeedbackMiddleModel
 {
@@ -22,33 +21,33 @@ public class UserClientLogModel : UserFeedbackMiddleModel
         
     }
 
-    public UserClientLogModel(DAL.Models.UserFeedback userClient) : base(userClient)
+    public UserClientLogModel(DAL.Models.UserFeedback feedback) : base(feedback)
     {
         string log;
         try
         {
-            log = userClient.LogBytes != null ? userClient.LogBytes.ReadLog() : string.Empty;
+            log = feedback.LogBytes != null ? feedback.LogBytes.ReadLog() : string.Empty;
         }
         catch (Exception e)
         {
             log = "Exception : " + e;
         }
 
-        var ostr = new StringBuilder();
-        foreach (var tempItemGroup in LogParser(log))
+        var html = new StringBuilder();
+        foreach (var day in LogParser(log))
         {
-            ostr.AppendFormat("<pre>{0}</pre>", System.Net.WebUtility.HtmlEncode(tempItemGroup.Value));
-            ostr.Append("<hr />");
+            html.AppendFormat("<pre>{0}</pre>", System.Net.WebUtility.HtmlEncode(day.Value));
+            html.Append("<hr />");
         }
 
-        LogBytes = new HtmlString(ostr.ToString());
+        LogBytes = new HtmlString(html.ToString());
     }
 
     public Dictionary<DateTime, string> LogParser(string str)
     {
         var items = str.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-        var dictionary = new System.Collections.ObjectModel.Collection<KeyValuePair<DateTime, string>>();
+        var entries = new System.Collections.ObjectModel.Collection<KeyValuePair<DateTime, string>>();
 
         var before = new DateTime(2000, 01, 01);
         foreach (var item in items)
@@ -63,25 +62,25 @@ public class UserClientLogModel : UserFeedbackMiddleModel
                         out var date))
                 {
                     //normal
-                    dictionary.Add(new KeyValuePair<DateTime, string>(date, item));
+                    entries.Add(new KeyValuePair<DateTime, string>(date, item));
                     before = date;
                 }
                 else
                 {
                     // bad stack date
                     before = before.AddTicks(-1);
-                    dictionary.Add(new KeyValuePair<DateTime, string>(before, CustomTab + item));
+                    entries.Add(new KeyValuePair<DateTime, string>(before, CustomTab + item));
                 }
             }
             else
             {
                 //all other
                 before = before.AddTicks(-1);
-                dictionary.Add(new KeyValuePair<DateTime, string>(before, CustomTab + item));
+                entries.Add(new KeyValuePair<DateTime, string>(before, CustomTab + item));
             }
         }
 
-        return dictionary.GroupBy(pair => pair.Key.Date)
+        return entries.GroupBy(pair => pair.Key.Date)
             .OrderByDescending(x => x.Key).ToDictionary(x => x.Key,
                 x => string.Join("\n", x.OrderByDescending(y => y.Key).Select(z => z.Value)));
     }

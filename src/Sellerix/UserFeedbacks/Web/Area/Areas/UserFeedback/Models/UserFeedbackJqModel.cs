@@ -33,14 +33,14 @@ public class UserFeedbackJqModel : PaginatedManageModel
 
     public UserFeedbackJqModel() { }
 
-    public UserFeedbackJqModel(DAL.Models.UserFeedback userClient, int? page, bool isBackToUser = false)
+    public UserFeedbackJqModel(DAL.Models.UserFeedback feedback, int? page, bool isBackToUser = false)
     {
-        Created = Sellerix.Common.CustomDate.DateTimeFromSeconds(userClient.Created);
-        Id = userClient.Id;
-        UserId = userClient.UserId;
-        Email = userClient.Email;
-        ClientLogStatus = userClient.ClientLogStatus;
-        Message = userClient.Message;
+        Created = Sellerix.Common.CustomDate.DateTimeFromSeconds(feedback.Created);
+        Id = feedback.Id;
+        UserId = feedback.UserId;
+        Email = feedback.Email;
+        ClientLogStatus = feedback.ClientLogStatus;
+        Message = feedback.Message;
         Page = page;
     }
 }

@@ -34,16 +34,16 @@ public class UserFeedbackMiddleModel : PaginatedManageModel
     }
 
     public UserFeedbackMiddleModel(
-        DAL.Models.UserFeedback userClient, bool isBackToUser = false)
+        DAL.Models.UserFeedback feedback, bool isBackToUser = false)
     {
-        Id = userClient.Id;
-        UserId = userClient.UserId;
-        Email = userClient.Email;
-        AdminComment = userClient.AdminComment;
-        Status = (FeedbackStatus)userClient.ClientLogStatus;
+        Id = feedback.Id;
+        UserId = feedback.UserId;
+        Email = feedback.Email;
+        AdminComment = feedback.AdminComment;
+        Status = (FeedbackStatus)feedback.ClientLogStatus;
 
-        Message = new HtmlString($@"<div class=""display-field"" style=""width: 700px; word-wrap: break-word;"">{System.Net.WebUtility.HtmlEncode(userClient.Message)}</div>");
+        Message = new HtmlString($@"<div class=""display-field"" style=""width: 700px; word-wrap: break-word;"">{System.Net.WebUtility.HtmlEncode(feedback.Message)}</div>");
 
-        Created = Sellerix.Common.CustomDate.DateTimeFromSeconds(userClient.Created);
+        Created = Sellerix.Common.CustomDate.DateTimeFromSeconds(feedback.Created);
     }
 }
