@@ -48,12 +48,11 @@ public class SearchFeedbackModel
     /// </summary>
     public void Set()
     {
-
-            var statusValues = EnumExt.Elements<DAL.Models.FeedbackStatus>();
-            // When no elements come back, StatusValues is left unset.
-            if (statusValues != null)
-                this.StatusValues = statusValues.Select(x => new SelectListItem { Text = x.ToString(), Value = x.ToString() });
-        }
+        var statusValues = EnumExt.Elements<DAL.Models.FeedbackStatus>();
+        // When no elements come back, StatusValues is left unset.
+        if (statusValues != null)
+            this.StatusValues = statusValues.Select(x => new SelectListItem { Text = x.ToString(), Value = x.ToString() });
+    }
 }
 
 public class SearchFeedbackGroupModel
