@@ -39,7 +39,6 @@ public class UserFeedbacksEmailServices
         // Read from CurrentValue on every call, so reloaded SMTP settings apply to the next email.
         var settings = _configs.CurrentValue.SmtpSettings;
 
-        var email = settings.EmailAddress;
         // The subject is plain text, so the user name goes in unencoded.
         var subject = $"User #{userId}({found.UserName}) feedback.";
         // The user name, email and message are HTML-encoded because the body is sent as HTML.
@@ -51,7 +50,7 @@ public class UserFeedbacksEmailServices
 
         // Both address arguments take the configured support address.
         await _emailSenderService.SendWithAttachmentAsync(
-            email,
+            settings.EmailAddress,
             settings.EmailAddress,
             subject,
             body,
