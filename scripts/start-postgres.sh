@@ -8,7 +8,8 @@ if ! command -v pg_ctlcluster >/dev/null || [ -z "$(ls /usr/lib/postgresql 2>/de
 fi
 version=$(ls /usr/lib/postgresql | sort -n | tail -n 1)
 [ -d "/etc/postgresql/$version/main" ] || pg_createcluster "$version" main
-pg_ctlcluster "$version" main start 2>/dev/null || pg_ctlcluster "$version" main status >/dev/null
+# A server already answering is used; a socket lock left by a killed one would stop the start.
+pg_isready -q -h localhost || { rm -f /var/run/postgresql/.s.PGSQL.*.lock; pg_ctlcluster "$version" main start; }
 cd /
 su postgres -c "psql -v ON_ERROR_STOP=1 -q" <<'SQL'
 SELECT 'CREATE ROLE userfeedback LOGIN CREATEDB PASSWORD ''userfeedback'''
